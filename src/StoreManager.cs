@@ -1,0 +1,315 @@
+using UnityEngine;
+using System.Collections.Generic;
+using OnePF;
+#pragma warning disable 612
+public class StoreManager : MonoBehaviour
+{
+	#region SkuList
+	public const string SKU_BLOOM_REGAL = "RegalBloom";
+	public const string SKU_STELLA_REGAL = "RegalStella";
+	public const string SKU_AISHA_REGAL = "RegalAisha";
+	public const string SKU_FLORA_REGAL = "RegalFlora";
+	public const string SKU_MUSA_REGAL = "RegalMusa";
+	public const string SKU_TECNA_REGAL = "RegalTecna";
+	public const string SKU_BLOOM_BLOOMIX = "BloomixBloom";
+	public const string SKU_STELLA_BLOOMIX = "BloomixStella";
+	public const string SKU_AISHA_BLOOMIX = "BloomixAisha";
+	public const string SKU_FLORA_BLOOMIX = "BloomixFlora";
+	public const string SKU_MUSA_BLOOMIX = "BloomixMusa";
+	public const string SKU_TECNA_BLOOMIX = "BloomixTecna";
+	public const string SKU_PACCHETTO_REGAL = "PacchettoRegal";
+	public const string SKU_PACCHETTO_FAIRY = "PachettoFairy";
+	#endregion
+	string[]RegalPacket = new string[]{SKU_BLOOM_REGAL,SKU_STELLA_REGAL,SKU_AISHA_REGAL,SKU_FLORA_REGAL,SKU_MUSA_REGAL,SKU_TECNA_REGAL};
+	string[]FairylPacket = new string[]{SKU_BLOOM_BLOOMIX,SKU_STELLA_BLOOMIX,SKU_AISHA_BLOOMIX,SKU_FLORA_BLOOMIX,SKU_MUSA_BLOOMIX,SKU_TECNA_BLOOMIX};
+
+	string _popupText  = string.Empty;
+	public GameObject popupLoading;
+	public GameObject popupAcquisto;
+
+	#region Unity lifecycle methods
+	void Start()
+	{
+		// Mapping
+		OpenIAB.mapSku(SKU_BLOOM_REGAL, OpenIAB_iOS.STORE, SKU_BLOOM_REGAL);
+		OpenIAB.mapSku(SKU_STELLA_REGAL, OpenIAB_iOS.STORE, SKU_STELLA_REGAL);
+		OpenIAB.mapSku(SKU_AISHA_REGAL, OpenIAB_iOS.STORE, SKU_AISHA_REGAL);
+		OpenIAB.mapSku(SKU_FLORA_REGAL, OpenIAB_iOS.STORE, SKU_FLORA_REGAL);
+		OpenIAB.mapSku(SKU_MUSA_REGAL, OpenIAB_iOS.STORE, SKU_MUSA_REGAL);
+		OpenIAB.mapSku(SKU_TECNA_REGAL, OpenIAB_iOS.STORE, SKU_TECNA_REGAL);
+		OpenIAB.mapSku(SKU_BLOOM_BLOOMIX, OpenIAB_iOS.STORE, SKU_BLOOM_BLOOMIX);
+		OpenIAB.mapSku(SKU_STELLA_BLOOMIX, OpenIAB_iOS.STORE, SKU_STELLA_BLOOMIX);
+		OpenIAB.mapSku(SKU_AISHA_BLOOMIX, OpenIAB_iOS.STORE, SKU_AISHA_BLOOMIX);
+		OpenIAB.mapSku(SKU_FLORA_BLOOMIX, OpenIAB_iOS.STORE, SKU_FLORA_BLOOMIX);
+		OpenIAB.mapSku(SKU_MUSA_BLOOMIX, OpenIAB_iOS.STORE, SKU_MUSA_BLOOMIX);
+		OpenIAB.mapSku(SKU_TECNA_BLOOMIX, OpenIAB_iOS.STORE, SKU_TECNA_BLOOMIX);
+		OpenIAB.mapSku(SKU_PACCHETTO_REGAL, OpenIAB_iOS.STORE, SKU_PACCHETTO_REGAL);
+		OpenIAB.mapSku(SKU_PACCHETTO_FAIRY, OpenIAB_iOS.STORE, SKU_PACCHETTO_FAIRY);
+
+
+		string publicKey = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
+		Options opt = new Options{
+			verifyMode = OptionsVerifyMode.VERIFY_SKIP,
+			storeKeys = new Dictionary<string, string>{{OpenIAB_Android.STORE_GOOGLE, publicKey}}
+		};
+		OpenIAB.init(opt);
+		Debug.Log("mappato tutto");
+	}
+	
+	void OnEnable()
+	{
+		// Listen to all events for illustration purposes
+		OpenIABEventManager.billingSupportedEvent += OnBillingSupported;
+		OpenIABEventManager.billingNotSupportedEvent += OnBillingNotSupported;
+		OpenIABEventManager.queryInventorySucceededEvent += OnQueryInventorySucceeded;
+		OpenIABEventManager.queryInventoryFailedEvent += OnQueryInventoryFailed;
+		OpenIABEventManager.purchaseSucceededEvent += OnPurchaseSucceded;
+		OpenIABEventManager.purchaseFailedEvent += OnPurchaseFailed;
+		OpenIABEventManager.consumePurchaseSucceededEvent += OnConsumePurchaseSucceeded;
+		OpenIABEventManager.consumePurchaseFailedEvent += OnConsumePurchaseFailed;
+		OpenIABEventManager.transactionRestoredEvent += OnTransactionRestored;
+		OpenIABEventManager.restoreSucceededEvent += OnRestoreSucceeded;
+		OpenIABEventManager.restoreFailedEvent += OnRestoreFailed;
+
+	}
+	
+	void OnDisable()
+	{
+		OpenIABEventManager.billingSupportedEvent -= OnBillingSupported;
+		OpenIABEventManager.billingNotSupportedEvent -= OnBillingNotSupported;
+		OpenIABEventManager.queryInventorySucceededEvent -= OnQueryInventorySucceeded;
+		OpenIABEventManager.queryInventoryFailedEvent -= OnQueryInventoryFailed;
+		OpenIABEventManager.purchaseSucceededEvent -= OnPurchaseSucceded;
+		OpenIABEventManager.purchaseFailedEvent -= OnPurchaseFailed;
+		OpenIABEventManager.consumePurchaseSucceededEvent -= OnConsumePurchaseSucceeded;
+		OpenIABEventManager.consumePurchaseFailedEvent -= OnConsumePurchaseFailed;
+		OpenIABEventManager.transactionRestoredEvent -= OnTransactionRestored;
+		OpenIABEventManager.restoreSucceededEvent -= OnRestoreSucceeded;
+		OpenIABEventManager.restoreFailedEvent -= OnRestoreFailed;
+	}
+	#endregion
+	//A set of fairies is updated if their SKU appairs in the inventory
+	#region Payment handling
+
+	bool _processingPayment = false;
+	bool _showShopWindow = false;
+	
+	/**
+	 *  Verifies the developer payload of a purchase.
+	 *  @param developerPayload developer payload which was passed to #purchase method
+	 *  @returns shows whether the payload is valid
+	 */
+	bool VerifyDeveloperPayload(string developerPayload)
+	{
+		// The developer payload is supposed to be a secure token generated by the application server.
+		// The application server can insert the token into the purchase payload
+		// and verify it along with the purchase info when it gets the purchase info from the Android Market.
+
+		// Returning true by default
+		return true;
+	}
+	
+	#endregion
+
+	// hide the loading when the purchase is fullfilled
+	void Update(){
+		if(_processingPayment){
+			popupLoading.SetActive(true);
+		}else{
+			popupLoading.SetActive(false);
+		}
+	}
+
+	#region Callbacks
+
+	void OnBillingSupported()
+	{
+		Debug.Log("Billing is supported");
+	}
+
+	void OnBillingNotSupported(string error)
+	{
+		Debug.Log("Billing not supported: " + error);
+	}
+
+	// Product list retrieved
+	void OnQueryInventorySucceeded(OnePF.Inventory inventory)
+	{		
+		Debug.Log("Query inventory succeeded: " + inventory.GetAllOwnedSkus());
+		List<string>SKUs = inventory.GetAllOwnedSkus();
+		//restore 
+		for (int i = 0; i<SKUs.Count; i++){
+			string purchased = SKUs[i];
+			Debug.Log("Transaction restored: " + purchased);
+			// Save on dictionary
+			if(purchased != SKU_PACCHETTO_REGAL.ToLower() && purchased != SKU_PACCHETTO_FAIRY.ToLower()){
+				for(int j = 0; j<RegalPacket.Length; j++)
+				{
+					if(RegalPacket[j].ToLower() == purchased)
+					{
+						UnlockChecker.UpdateDictionary(RegalPacket[j]);
+						break;
+					}
+					
+				}
+				for(int j = 0; j<FairylPacket.Length; j++)
+				{
+					if(FairylPacket[j].ToLower() == purchased)
+					{
+						UnlockChecker.UpdateDictionary(FairylPacket[j]);
+						break;
+					}
+				}
+			}
+			else{
+				if(purchased == SKU_PACCHETTO_REGAL.ToLower()){
+					for(int j = 0; j<RegalPacket.Length; j++)
+					{
+						UnlockChecker.UpdateDictionary(RegalPacket[j]);
+					}
+				}
+				if(purchased == SKU_PACCHETTO_FAIRY.ToLower()){
+					for(int j = 0; j<FairylPacket.Length; j++)
+					{
+						UnlockChecker.UpdateDictionary(FairylPacket[j]);
+					}
+				}
+			}
+		}
+		_processingPayment = false;
+	}
+	
+	void OnQueryInventoryFailed(string error)
+	{
+		Debug.Log("Query inventory failed: " + error);
+	}
+	void OnPurchaseSucceded(Purchase purchase)
+	{
+		Debug.Log("Purchase succeded: " + purchase.Sku + "; Payload: " + purchase.ItemType);
+
+		// Check the developer payload
+		if (!VerifyDeveloperPayload(purchase.DeveloperPayload))
+			return;
+		
+		if(purchase.Sku != SKU_PACCHETTO_REGAL.ToLower() && purchase.Sku != SKU_PACCHETTO_FAIRY.ToLower()){
+			for(int i = 0; i<RegalPacket.Length; i++)
+			{
+				if(RegalPacket[i].ToLower() == purchase.Sku)
+				{
+					UnlockChecker.UpdateDictionary(RegalPacket[i]);
+					break;
+				}
+				
+			}
+			for(int i = 0; i<FairylPacket.Length; i++)
+			{
+				if(FairylPacket[i].ToLower() == purchase.Sku)
+				{
+					UnlockChecker.UpdateDictionary(FairylPacket[i]);
+					break;
+				}
+			}
+		}
+		else{
+			if(purchase.Sku == SKU_PACCHETTO_REGAL.ToLower()){
+				for(int i = 0; i<RegalPacket.Length; i++)
+				{
+					UnlockChecker.UpdateDictionary(RegalPacket[i]);
+				}
+			}
+			if(purchase.Sku == SKU_PACCHETTO_FAIRY.ToLower()){
+				for(int i = 0; i<FairylPacket.Length; i++)
+				{
+					UnlockChecker.UpdateDictionary(FairylPacket[i]);
+				}
+			}
+		}
+		_processingPayment = false;
+		popupAcquisto.SetActive(true);
+	}
+	
+	void OnPurchaseFailed(int errorCode, string errorMessage)
+	{
+		Debug.Log("Purchase failed: " + errorCode + " " + errorMessage);
+		_processingPayment = false;
+	}
+	
+	void OnConsumePurchaseSucceeded(Purchase purchase)
+	{
+		Debug.Log("Consume purchase succeded: " + purchase.ToString());
+		_processingPayment = false;
+	}
+	
+	void OnConsumePurchaseFailed(string error)
+	{
+		Debug.Log("Consume purchase failed: " + error);
+		_processingPayment = false;
+	}
+	
+	void OnTransactionRestored(string sku)
+	{
+		Debug.Log("Transaction restored: " + sku);
+		//Save on dictionary
+		if(sku != SKU_PACCHETTO_REGAL.ToLower() && sku != SKU_PACCHETTO_FAIRY.ToLower()){
+			for(int i = 0; i<RegalPacket.Length; i++)
+			{
+				if(RegalPacket[i].ToLower() == sku)
+				{
+					UnlockChecker.UpdateDictionary(RegalPacket[i]);
+					break;
+				}
+				
+			}
+			for(int i = 0; i<FairylPacket.Length; i++)
+			{
+				if(FairylPacket[i].ToLower() == sku)
+				{
+					UnlockChecker.UpdateDictionary(FairylPacket[i]);
+					break;
+				}
+			}
+		}
+		else{
+			if(sku == SKU_PACCHETTO_REGAL.ToLower()){
+				for(int i = 0; i<RegalPacket.Length; i++)
+				{
+					UnlockChecker.UpdateDictionary(RegalPacket[i]);
+				}
+			}
+			if(sku == SKU_PACCHETTO_FAIRY.ToLower()){
+				for(int i = 0; i<FairylPacket.Length; i++)
+				{
+					UnlockChecker.UpdateDictionary(FairylPacket[i]);
+				}
+			}
+		}
+		_processingPayment = false;
+	}
+	
+	void OnRestoreSucceeded()
+	{
+		Debug.Log("Transactions restored successfully");
+		_processingPayment = false;
+	}
+	
+	void OnRestoreFailed(string error)
+	{
+		Debug.Log("Transaction restore failed: " + error);
+		_processingPayment = false;
+	}
+	#endregion
+
+	public void ClickedPurchase(string clickedGaltelor){
+		Debug.Log("cliccato oggetto "+ clickedGaltelor);
+		_processingPayment = true;
+		OpenIAB.purchaseProduct(clickedGaltelor.ToLower(), string.Empty);
+
+	}
+	
+	public void ClickedRestore(){
+		_processingPayment = true;
+		Debug.Log("provo il restore");
+		OpenIAB.queryInventory();
+	}
+	
+}
