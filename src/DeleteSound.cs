@@ -22,7 +22,7 @@ public class DeleteSound : MonoBehaviour {
 			System.IO.File.Delete(path);
 		}
 
-		string propPath = Application.persistentDataPath+ "/" +SceneProperties.workingStory+"/Page"+SceneProperties.workingPage+"/propAudio";
+		string propPath = Application.persistentDataPath+ "/" +SceneProperties.workingStory+"/Page"+SceneProperties.workingPage+"/myAudioEffects";
 		if(System.IO.File.Exists(propPath)){
 			System.IO.File.Delete(propPath);
 		}
