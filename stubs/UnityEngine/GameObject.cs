@@ -39,7 +39,11 @@ namespace UnityEngine
 		/// Host: Awake, then OnEnable if the object is active.
 		/// </summary>
 		public T AddComponent<T>() where T : Component, new() {
-			T component = new T();
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(System.Type componentType) {
+			Component component = (Component)System.Activator.CreateInstance(componentType);
 			component.gameObject = this;
 			components.Add(component);
 			Player.Sync(this);

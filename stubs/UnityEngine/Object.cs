@@ -35,7 +35,7 @@ namespace UnityEngine
 				clone.transform.rotation = rotation.Value;
 			}
 			foreach (Object copy in copies.Values) {
-				for (System.Type t = copy.GetType(); t != typeof(Component); t = t.BaseType) {
+				for (System.Type t = copy.GetType(); t.IsSubclassOf(typeof(Component)); t = t.BaseType) {
 					foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						Object value = field.GetValue(copy) as Object;
 						if (value != null && copies.ContainsKey(value)) {

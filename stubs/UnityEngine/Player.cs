@@ -50,7 +50,10 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		public static void Frame() {
+		/// <summary>
+		/// Runs one frame; answers whether it ended by loading a level.
+		/// </summary>
+		public static bool Frame() {
 			frame++;
 			now = frame * (double)Time.deltaTime;
 			for (bool pending = true; pending;) {
@@ -83,14 +86,16 @@ namespace UnityEngine
 				Remove(go);
 			}
 			destroying.Clear();
-			if (levelRequested) {
-				levelRequested = false;
-				foreach (GameObject go in objects.ToArray()) {
-					if (go.transform.parent == null && !go.keep) {
-						Remove(go);
-					}
+			if (!levelRequested) {
+				return false;
+			}
+			levelRequested = false;
+			foreach (GameObject go in objects.ToArray()) {
+				if (go.transform.parent == null && !go.keep) {
+					Remove(go);
 				}
 			}
+			return true;
 		}
 
 		public static void Run(float seconds) {
