@@ -33,7 +33,7 @@ static class Program {
 		Host.Tap(scroller.GetChild(0).gameObject);
 		Player.Frame();
 		Transform sticker = GameObject.FindGameObjectWithTag("Book").transform.GetChild(0);
-		Say("Tapped a free icon: sticker " + sticker.GetComponent<SpriteRenderer>().sprite.name + " at " + sticker.position + "; sticker menu open: " + scroller.gameObject.activeInHierarchy);
+		Say("Tapped a free icon: sticker " + sticker.GetComponent<SpriteRenderer>().sprite.texture.name + " at " + sticker.position + "; sticker menu open: " + scroller.gameObject.activeInHierarchy);
 
 		Host.Tap(GameObject.Find("SaveAndBack"));
 		Say("Saved the page, scene " + Host.RunUntilLoad(2));

@@ -87,7 +87,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// The art is missing: every sprite is a blank placeholder one unit square.
+	/// The art is missing: every sprite is a blank placeholder one unit square, named by its resource
+	/// path; its texture has the path's last segment as name.
 	/// </summary>
 	public class Sprite : Object {
 		public Texture2D texture { get; internal set; }
@@ -113,8 +114,7 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object {
 			if (typeof(T) == typeof(Sprite)) {
-				string name = path.Substring(path.LastIndexOf('/') + 1);
-				return (T)(Object)new Sprite { name = name, texture = new Texture2D { name = name } };
+				return (T)(Object)new Sprite { name = path, texture = new Texture2D { name = path.Substring(path.LastIndexOf('/') + 1) } };
 			}
 			return Load(path) as T;
 		}

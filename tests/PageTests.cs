@@ -1,0 +1,70 @@
+using System.IO;
+using TouchScript.Gestures;
+using TouchScript.Gestures.Simple;
+using UnityEngine;
+using Xunit;
+using static Host;
+
+public class PageTests : AppTest {
+	[Fact]
+	public void PagesAreAddedAndTurned() {
+		Story("Story1", 1, 2);
+		BuildStoryCreatorPage();
+		Player.Run(0.6f);
+		Assert.False(GameObject.Find("PageChangerContainer").transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(GameObject.Find("Forward").activeSelf);
+		Tap(GameObject.Find("Forward"));
+		Tap(GameObject.Find("Forward"));
+		Player.Run(0.6f);
+		Assert.Equal(2, SceneProperties.workingPage);
+		Assert.Equal("2", GameObject.Find("PageNumber").GetComponent<TextMesh>().text);
+		Assert.Null(GameObject.Find("Forward"));
+		Assert.True(GameObject.Find("Back").activeSelf);
+		Tap(GameObject.Find("CreatePage"));
+		Assert.Equal("StoryCreatorPage", RunUntilLoad(0.1f));
+		Assert.Equal(3, SceneProperties.workingPage);
+		BuildStoryCreatorPage();
+		Player.Frame();
+		Assert.True(Directory.Exists(Data + "/Story1/Page3"));
+		SceneProperties.SetStories();
+		Assert.Equal(3, SceneProperties.maxPages);
+	}
+
+	[Fact]
+	public void DeletingAPageMovesTheLaterPagesDown() {
+		for (int page = 1; page <= 3; page++) {
+			Directory.CreateDirectory(Data + "/Story1/Page" + page);
+			File.WriteAllText(Data + "/Story1/Page" + page + "/ObjectStatusDEBUG", "page " + page);
+		}
+		Story("Story1", 2, 3);
+		BuildStoryCreatorPage();
+		Player.Build(() => Make("Delete", null, typeof(AudioSource), typeof(TapGesture), typeof(DeletePage)));
+		Player.Frame();
+		Tap(GameObject.Find("Delete"));
+		Assert.Equal("page 3", File.ReadAllText(Data + "/Story1/Page2/ObjectStatusDEBUG"));
+		Assert.False(Directory.Exists(Data + "/Story1/Page3"));
+		Assert.Equal(1, SceneProperties.workingPage);
+		Assert.Equal(2, SceneProperties.maxPages);
+		Tap(GameObject.Find("Delete"));
+		Tap(GameObject.Find("Delete"));
+		Assert.Equal(0, SceneProperties.workingPage);
+		Assert.Empty(Directory.GetDirectories(Data + "/Story1"));
+	}
+
+	[Fact]
+	public void NoNewPagePastTenAndPageZeroShowsOnlyTheTutorial() {
+		Story("Story1", 0, 10);
+		BuildStoryCreatorPage();
+		Player.Build(() => {
+			Make("Tutorial", null, typeof(ShowTutorial));
+			Make("Modify", null, typeof(ShowModifyButton));
+		});
+		Player.Frame();
+		Assert.Null(GameObject.Find("CreatePage"));
+		Assert.Null(GameObject.Find("Modify"));
+		Assert.NotNull(GameObject.Find("Tutorial"));
+		SceneProperties.maxPages = 9;
+		Player.Frame();
+		Assert.NotNull(GameObject.Find("CreatePage"));
+	}
+}
