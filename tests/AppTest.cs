@@ -35,6 +35,7 @@ public abstract class AppTest {
 		SceneProperties.closingProject = false;
 		SceneProperties.playMusic = true;
 		Input.keysHeld.Clear();
+		Microphone.inputFile = null;
 		OpenIAB.MarkOwnedForTest();
 	}
 

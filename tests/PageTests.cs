@@ -67,4 +67,39 @@ public class PageTests : AppTest {
 		Player.Frame();
 		Assert.NotNull(GameObject.Find("CreatePage"));
 	}
+
+	[Fact]
+	public void ASavedPageReloadsWithTheSameStickers() {
+		UnlockChecker.SetUnlocker();
+		string page = Story("Story1", 1, 1);
+		BuildStoryCreatorPage();
+		Player.Frame();
+		foreach (string category in new[] { "Oggetti", "Sfondi" }) {
+			Tap(GameObject.Find(category));
+			Player.Frame();
+			Tap(GameObject.FindGameObjectWithTag("Scroller").transform.GetChild(0).gameObject);
+			Player.Frame();
+		}
+		Transform book = GameObject.FindGameObjectWithTag("Book").transform;
+		book.GetChild(0).position = new Vector3(2.5f, -1, 0);
+		book.GetChild(0).rotation = Quaternion.Euler(0, 0, 30);
+		Tap(GameObject.Find("SaveAndBack"));
+		Assert.Contains("\"image\":\"Sfondo1\"", File.ReadAllText(page + "/ObjectStatusDEBUG"));
+		Assert.Equal("Menu", RunUntilLoad(1.1f));
+		Assert.Equal("Oggetti", (string)ReadBase64(page + "/ObjectStatus")["object0"]["folder"]);
+		BuildStoryCreatorPage();
+		Player.Frame();
+		book = GameObject.FindGameObjectWithTag("Book").transform;
+		Assert.Equal(2, book.childCount);
+		Transform sticker = book.GetChild(0);
+		Assert.Equal("StoryCreator/Oggetti/Stickers/Oggetto1", sticker.GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(new Vector3(2.5f, -1, 0), sticker.position);
+		Assert.Equal(30, sticker.eulerAngles.z, 3);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), sticker.localScale);
+		Assert.Equal(new Vector3(0, 0, 1), book.GetChild(1).position);
+		GameObject.Find("PageLoader").SendMessage("RefreshPage");
+		Player.Frame();
+		Assert.Equal(2, book.childCount);
+		Assert.NotSame(sticker, book.GetChild(0));
+	}
 }
