@@ -36,6 +36,7 @@ public abstract class AppTest {
 		SceneProperties.playMusic = true;
 		Input.keysHeld.Clear();
 		Microphone.inputFile = null;
+		Screen.width = 1190;
 		OpenIAB.MarkOwnedForTest();
 	}
 

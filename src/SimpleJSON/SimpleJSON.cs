@@ -86,17 +86,16 @@ namespace SimpleJSON
         static JSONNode Deserialize(BinaryReader aReader)
         {
             JSONBinaryTag tag = (JSONBinaryTag)aReader.ReadByte();
-            int count = tag == JSONBinaryTag.Value ? 0 : aReader.ReadInt32();
             switch (tag)
             {
                 case JSONBinaryTag.Array:
                     JSONArray array = new JSONArray();
-                    for (int i = 0; i < count; i++)
+                    for (int i = 0, count = aReader.ReadInt32(); i < count; i++)
                         array.Add(Deserialize(aReader));
                     return array;
                 case JSONBinaryTag.Class:
                     JSONClass node = new JSONClass();
-                    for (int i = 0; i < count; i++)
+                    for (int i = 0, count = aReader.ReadInt32(); i < count; i++)
                     {
                         string key = aReader.ReadString();
                         node.Add(key, Deserialize(aReader));
