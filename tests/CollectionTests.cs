@@ -24,6 +24,7 @@ public class CollectionTests : AppTest {
 			fairy.lockSlot = Make("Lock", fairy.gameObject, typeof(SpriteRenderer));
 			Make("Opener", null, typeof(AutoOpener)).GetComponent<AutoOpener>().ShopTutorial = Make("ShopTutorial", null);
 			GameObject.Find("ShopTutorial").SetActive(false);
+			load.storeButton.SetActive(false);
 		});
 		Player.Frame();
 	}

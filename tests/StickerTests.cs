@@ -79,6 +79,10 @@ public class StickerTests : AppTest {
 		Player.Frame();
 		pan.EndPan();
 		Assert.Equal(1.1f, Scroller().position.x, 4);
+		Player.Run(0.5f);
+		pan.MovePan(new Vector3(-1, 0, 0));
+		Player.Frame();
+		Assert.Equal(0.1f, Scroller().position.x, 4);
 	}
 
 	static GameObject Sticker(Vector3 viewportPoint) {
