@@ -24,7 +24,7 @@ namespace SimpleJSON
     /// </summary>
     public abstract class JSONNode
     {
-        public virtual JSONNode this[int aIndex] { get { return null; } set { } }
+        public virtual JSONNode this[int aIndex] { get { return null; } }
 
         public virtual JSONNode this[string aKey] { get { return null; } set { } }
 
@@ -275,7 +275,7 @@ namespace SimpleJSON
 
         public override JSONNode this[int aIndex]
         {
-            get { return aIndex >= 0 && aIndex < m_List.Count ? m_List[aIndex] : new JSONLazyCreator(this, ""); }
+            get { return m_List[aIndex]; }
         }
 
         public override int Count { get { return m_List.Count; } }
@@ -346,7 +346,6 @@ namespace SimpleJSON
         public override JSONNode this[string aKey]
         {
             get { return new JSONLazyCreator(this, aKey); }
-            set { Set(new JSONClass())[aKey] = value; }
         }
 
         public override string Value { set { Set(new JSONData(value)); } }

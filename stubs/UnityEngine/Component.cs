@@ -114,10 +114,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction {
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) {
@@ -129,7 +126,7 @@ namespace UnityEngine
 	/// A running coroutine: resumes the frame after a null yield, once a WaitForSeconds has passed, or
 	/// once a WWW is done.
 	/// </summary>
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		double resumeAt;

@@ -106,5 +106,5 @@ namespace UnityEngine
 
 	public enum TouchScreenKeyboardType { NumberPad }
 
-	public enum SystemLanguage { Croatian, English, French, German, Italian, Polish, Romanian, Serbian, Spanish, Unknown }
+	public enum SystemLanguage { English, Italian, Polish, Romanian, Unknown }
 }

@@ -36,10 +36,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider : Component {
-	}
-
-	public class BoxCollider : Collider {
+	public class BoxCollider : Component {
 		public Vector3 size = Vector3.one;
 		public Vector3 center;
 	}
