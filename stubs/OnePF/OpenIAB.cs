@@ -15,7 +15,7 @@ namespace OnePF
 		public const string STORE_GOOGLE = "com.google.play";
 	}
 
-	public enum OptionsVerifyMode { VERIFY_EVERYTHING, VERIFY_SKIP, VERIFY_ONLY_KNOWN }
+	public enum OptionsVerifyMode { VERIFY_SKIP }
 
 	public class Options {
 		public OptionsVerifyMode verifyMode;

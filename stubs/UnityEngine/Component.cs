@@ -12,12 +12,10 @@ namespace UnityEngine
 
 		public string tag {
 			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public override string name {
 			get { return gameObject.name; }
-			set { gameObject.name = value; }
 		}
 
 		public AudioSource audio {

@@ -19,9 +19,12 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<GameObject> destroying = new List<GameObject>();
-		internal static double now;
 		internal static int frame;
 		internal static bool levelRequested;
+
+		internal static double now {
+			get { return frame * (double)Time.deltaTime; }
+		}
 		static int building;
 
 		/// <summary>
@@ -55,7 +58,6 @@ namespace UnityEngine
 		/// </summary>
 		public static bool Frame() {
 			frame++;
-			now = frame * (double)Time.deltaTime;
 			for (bool pending = true; pending;) {
 				pending = false;
 				foreach (MonoBehaviour b in Running()) {
@@ -114,7 +116,6 @@ namespace UnityEngine
 			destroying.Clear();
 			levelRequested = false;
 			frame = 0;
-			now = 0;
 			Input.inputString = string.Empty;
 		}
 
