@@ -139,13 +139,16 @@ public class VoiceTests : AppTest {
 		Tap(GameObject.Find("Preview"));
 		Assert.Equal("Preview", RunUntilLoad(1.1f));
 		Assert.True(SceneProperties.closingProject);
-		WriteWav(Data + "/Story1/Page1/myAudio.wav", 3);
+		Directory.CreateDirectory(Data + "/Story1/Page2");
+		WriteWav(Data + "/Story1/Page1/myAudio.wav", 4);
+		WriteWav(Data + "/Story1/Page2/myAudio.wav", 6);
 		SimpleJSON.JSONClass effects = new SimpleJSON.JSONClass();
 		effects["echo"].Add("set", "False");
-		effects["pitch"] = "1";
+		effects["pitch"] = "1.5";
 		effects["chorus"] = "True";
 		File.WriteAllText(Data + "/Story1/Page1/myAudioEffects", effects.SaveToBase64());
-		Directory.CreateDirectory(Data + "/Story1/Page2");
+		effects["pitch"] = "0.7";
+		File.WriteAllText(Data + "/Story1/Page2/myAudioEffects", effects.SaveToBase64());
 		File.WriteAllText(Data + "/Story1/Page2/ObjectStatus", SimpleJSON.JSON.Parse("{\"objects\":[\"a\"],\"a\":{\"folder\":\"Oggetti\",\"image\":\"Oggetto1\"}}").SaveToBase64());
 		Player.Build(() => {
 			Make("Main Camera", null, typeof(Camera)).tag = "MainCamera";
@@ -171,6 +174,9 @@ public class VoiceTests : AppTest {
 		Player.Run(1.5f);
 		Assert.Equal(2, SceneProperties.workingPage);
 		Assert.Equal(1, GameObject.FindGameObjectWithTag("Book").transform.childCount);
+		Player.Frame();
+		Assert.Equal(6, Get<AudioSource>("Sound").clip.length, 2);
+		Player.Run(8);
 		Assert.Null(GameObject.Find("Yes"));
 		Player.Run(2);
 		Assert.NotNull(GameObject.Find("Yes"));

@@ -57,15 +57,16 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float pitch = 1;
 		bool playing;
-		double startedAt;
+		double endsAt;
 
 		public bool isPlaying {
-			get { return playing && clip != null && Player.now < startedAt + clip.length / Math.Abs(pitch); }
+			get { return playing && Player.now < endsAt; }
 		}
 
 		public void Play() {
-			playing = true;
-			startedAt = Player.now;
+			playing = clip != null;
+			if (playing)
+				endsAt = Player.now + clip.length / Math.Abs(pitch);
 		}
 
 		public void Stop() {
