@@ -19,9 +19,9 @@ public class SpecialUseLanguageAsset : MonoBehaviour
 		sysLanguage = "en";
 		for(int i=0; i<allowedLanguage.Length; i++)
 		{
-			if(GetLanguage() == allowedLanguage[i])
+			if(Application.systemLanguage.ToString() == allowedLanguage[i])
 			{
-				sysLanguage = Application.systemLanguage.ToString();
+				sysLanguage = GetLanguage();
 				break;
 			}
 		}
@@ -48,7 +48,7 @@ public class SpecialUseLanguageAsset : MonoBehaviour
 		}
 		catch (Exception)
 		{
-			// Matches no allowedLanguage entry, so sysLanguage keeps its "en" fallback.
+			// No language code without the Java bridge.
 			return "Error";
 		}
 	}

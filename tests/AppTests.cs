@@ -120,12 +120,16 @@ public class AppTests : AppTest {
 		});
 		Player.Frame();
 		Assert.Equal("pl/Menu/Images/Title", SpriteOf("Title"));
-		Assert.EndsWith("/Menu/Images/Title", SpriteOf("Special"));
+		Assert.Equal("pl/Menu/Images/Title", SpriteOf("Special"));
 		Assert.Equal("pl", GameObject.Find("Language").GetComponent<TextMesh>().text);
 		CultureInfo.CurrentCulture = new CultureInfo("it-IT");
-		Player.Build(() => Make("Italian", null, typeof(SpriteRenderer), typeof(UseLanguageAsset)));
+		Player.Build(() => {
+			Make("Italian", null, typeof(SpriteRenderer), typeof(UseLanguageAsset));
+			SetSerialized(Make("ItalianSpecial", null, typeof(SpriteRenderer), typeof(SpecialUseLanguageAsset)).GetComponent<SpecialUseLanguageAsset>(), "myAssetFolder", "Menu/Images/Title");
+		});
 		Player.Frame();
 		Assert.Null(GameObject.Find("Italian").GetComponent<SpriteRenderer>().sprite);
+		Assert.Null(GameObject.Find("ItalianSpecial").GetComponent<SpriteRenderer>().sprite);
 	}
 
 	[Fact]
