@@ -56,21 +56,19 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float pitch = 1;
-		bool playing;
 		double endsAt;
 
 		public bool isPlaying {
-			get { return playing && Player.now < endsAt; }
+			get { return Player.now < endsAt; }
 		}
 
 		public void Play() {
-			playing = clip != null;
-			if (playing)
+			if (clip != null)
 				endsAt = Player.now + clip.length / Math.Abs(pitch);
 		}
 
 		public void Stop() {
-			playing = false;
+			endsAt = 0;
 		}
 	}
 
