@@ -49,16 +49,10 @@ public class ObbLoader : MonoBehaviour
 						log("Main = "+mainPath);
 						// Substring shows the file name relative to the expansion directory.
 						log("Main = "+(mainPath==null?"not available!":mainPath.Substring(expPath.Length)));
-						if(mainPath!=null){						
-							StartCoroutine(loadLevel());
+						if(mainPath==null){
+							GooglePlayDownloader.FetchOBB();
 						}
-				}
-
-				// While the main file is absent this runs on every OnGUI call, so FetchOBB and a
-				// new loadLevel coroutine can be started repeatedly.
-				if(mainPath==null){
-					GooglePlayDownloader.FetchOBB();
-					StartCoroutine(loadLevel());
+						StartCoroutine(loadLevel());
 				}
 
 			}								
@@ -111,11 +105,10 @@ public class ObbLoader : MonoBehaviour
 					Debug.Log("loaded video");
 						
 				}
-
-				// The menu is loaded only after every model and the video exist in persistent
-				// storage.
-				Application.LoadLevel(nextScene);
 			}
+			// The menu is loaded after every model and the video exist in persistent storage, or
+			// after the bundle failed to load.
+			Application.LoadLevel(nextScene);
 		}
 	}
 }

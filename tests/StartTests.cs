@@ -17,12 +17,22 @@ public class StartTests : AppTest {
 		File.WriteAllText(assets + "/RegalFairy_APP_Oblavan_ITA.mp4", "video");
 		File.WriteAllText(Data + "/RegalBloom.3dmap", "copied before");
 		Player.Build(() => Make("Loader", null, typeof(ObbLoader)));
-		Assert.Equal(string.Empty, RunUntilLoad(1));
+		string log = Captured(() => Assert.Equal(string.Empty, RunUntilLoad(1)));
+		Assert.Single(Regex.Matches(log, "Fetching the expansion file"));
 		File.WriteAllText(GooglePlayDownloader.expansionFolder + "/main.1.app.obb", "obb");
 		Assert.Equal("Menu", RunUntilLoad(2));
 		Assert.Equal("BloomixAisha", File.ReadAllText(Data + "/BloomixAisha.3dmap"));
 		Assert.Equal("copied before", File.ReadAllText(Data + "/RegalBloom.3dmap"));
 		Assert.Equal("video", File.ReadAllText(Data + "/RegalFairy_APP_Oblavan_ITA.mp4"));
+	}
+
+	[Fact]
+	public void AnExpansionFileThatFailsToLoadStillLoadsTheMenu() {
+		GooglePlayDownloader.expansionFolder = Directory.CreateDirectory(Data + "/obb").FullName;
+		File.CreateSymbolicLink(GooglePlayDownloader.expansionFolder + "/main.1.app.obb", Data + "/missing.obb");
+		Player.Build(() => Make("Loader", null, typeof(ObbLoader)));
+		Assert.Equal("Menu", RunUntilLoad(1));
+		Assert.False(File.Exists(Data + "/BloomixAisha.3dmap"));
 	}
 
 	[Fact]
