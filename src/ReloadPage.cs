@@ -48,10 +48,10 @@ public class ReloadPage : MonoBehaviour {
                     GameObject bookObj = GameObject.FindGameObjectWithTag("Book");
                     spawn.transform.position = posV;
                     spawn.transform.rotation = rotQ;
-                    spawn.transform.localScale = scaleV;
-                    // Parenting after setting the transform keeps the world pose. Unity then
-                    // recomputes localScale against the Book's scale.
+                    // Parenting after setting the position and rotation keeps them in world space;
+                    // the saved scale is local to the Book, so it is set after parenting.
                     spawn.transform.parent = bookObj.transform;
+                    spawn.transform.localScale = scaleV;
                 }
             }
         }

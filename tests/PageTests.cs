@@ -88,8 +88,9 @@ public class PageTests : AppTest {
 		Assert.Equal("Menu", RunUntilLoad(1.1f));
 		Assert.Equal("Oggetti", (string)ReadBase64(page + "/ObjectStatus")["object0"]["folder"]);
 		BuildStoryCreatorPage();
-		Player.Frame();
 		book = GameObject.FindGameObjectWithTag("Book").transform;
+		book.localScale = new Vector3(2, 2, 1);
+		Player.Frame();
 		Assert.Equal(2, book.childCount);
 		Transform sticker = book.GetChild(0);
 		Assert.Equal("StoryCreator/Oggetti/Stickers/Oggetto1", sticker.GetComponent<SpriteRenderer>().sprite.name);
