@@ -93,5 +93,6 @@ public class ActivateEffects : MonoBehaviour {
 	void DisableStars(){
 		transform.localScale = Vector3.one;
 		starButton.SetActive(false);
+		clicked = false;
 	}
 }

@@ -83,6 +83,10 @@ public class VoiceTests : AppTest {
 			robot.canPitch = robot.echo = true;
 			robot.pitch = 1.5f;
 			robot.echoDelay = 300;
+			ActivateEffects chorus = Make("Chorus", GameObject.Find("Buttons"), typeof(TapGesture), typeof(ParticleSystem), typeof(ActivateEffects)).GetComponent<ActivateEffects>();
+			chorus.myPlayer = robot.myPlayer;
+			chorus.starButton = Make("ChorusStar", chorus.gameObject);
+			chorus.chorus = true;
 			GameObject bar = Make("Bar", null, typeof(ChangeBarVisibility));
 			bar.GetComponent<ChangeBarVisibility>().background = Make("Background", null);
 			Make("Icon", bar).SetActive(false);
@@ -110,6 +114,10 @@ public class VoiceTests : AppTest {
 		Assert.False(Get<AudioEchoFilter>("Player").enabled);
 		Assert.Null(GameObject.Find("Star"));
 		Tap(GameObject.Find("Robot"));
+		Tap(GameObject.Find("Chorus"));
+		Assert.True(Get<AudioChorusFilter>("Player").enabled);
+		Tap(GameObject.Find("Robot"));
+		Assert.Equal(1.5f, Get<AudioSource>("Player").pitch);
 		Tap(GameObject.Find("Player"));
 		Player.Frame();
 		Assert.True(Get<AudioSource>("Player").isPlaying);
