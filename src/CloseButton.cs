@@ -19,7 +19,7 @@ public class CloseButton : MonoBehaviour {
 	/// Plays feedback first and delays closing by half a second so sound and particles are visible.
 	/// </summary>
 	private void pressedHandler(object sender,EventArgs e){
-		if(this.GetComponent<AudioSource>().audio!=null){
+		if(this.GetComponent<AudioSource>()!=null){
 			this.GetComponent<AudioSource>().Play();
 		}
 		this.GetComponent<ParticleSystem>().Play();
@@ -27,7 +27,7 @@ public class CloseButton : MonoBehaviour {
 	}
 	
 	private void CloseScreen(){
-		if(this.GetComponent<AudioSource>().audio!=null){
+		if(this.GetComponent<AudioSource>()!=null){
 			this.GetComponent<AudioSource>().Stop();
 		}
 		this.GetComponent<ParticleSystem>().Stop();

@@ -38,7 +38,7 @@ public class SaveAndBack : MonoBehaviour {
 		}		
 		JSONClass myJson = new JSONClass();			
 		//---
-		if(GetComponent<AudioSource>().audio!=null)GetComponent<AudioSource>().Play();
+		if(GetComponent<AudioSource>()!=null)GetComponent<AudioSource>().Play();
 		GetComponent<ParticleSystem>().Play();		
 		//---
 		GameObject matrix = GameObject.FindGameObjectWithTag("WorkArea");

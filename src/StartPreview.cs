@@ -21,7 +21,7 @@ public class StartPreview : MonoBehaviour {
 	/// </summary>
 	void menuPressHandler(object sender, System.EventArgs e)
 	{
-		if(GetComponent<AudioSource>().audio!= null){
+		if(GetComponent<AudioSource>()!= null){
 			GetComponent<AudioSource>().Play ();
 		}
 		GetComponent<ParticleSystem> ().Play ();

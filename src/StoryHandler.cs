@@ -22,7 +22,7 @@ public class StoryHandler : MonoBehaviour {
 	/// The tapped story becomes both the working story and the preview story, opening at page 1.
 	/// </summary>
 	private void menuPressHandler(object sender, System.EventArgs e) {
-		if(gameObject.GetComponent<AudioSource>().audio != null)
+		if(gameObject.GetComponent<AudioSource>() != null)
 		{
 			gameObject.GetComponent<AudioSource>().Play();
 		}

@@ -25,7 +25,7 @@ public class SwitchSceneHandler : MonoBehaviour {
 	
 	private void menuPressHandler (object sender, EventArgs e)
 	{
-		if(GetComponent<AudioSource>().audio!=null)
+		if(GetComponent<AudioSource>()!=null)
 		{
 			GetComponent<AudioSource>().Play ();
 		}
@@ -44,7 +44,7 @@ public class SwitchSceneHandler : MonoBehaviour {
 	}
 	private void SetNextScene(string nxt)
 	{
-		if(GetComponent<AudioSource>().audio!=null)
+		if(GetComponent<AudioSource>()!=null)
 		{
 			GetComponent<AudioSource>().Stop ();
 		}
