@@ -27,6 +27,7 @@ public class SetLoader : ClickHandler {
     private void LoadScreen() {
         Debug.Log("file letto " + myFairyText.text);
         JSONNode myData = JSON.Parse(myFairyText.text);
+        relativeFiles.Clear();
         // The order of name, image and icons must match the indexes read in
         // LoadCollection.LoadImages.
         relativeFiles.Add(myData["data"]["fairyName"]);
