@@ -55,10 +55,11 @@ public class CheckWorkSpace : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A new drag stops any glide back already under way.
+	/// A new drag stops any glide back already under way, and the repeated check of the last drag.
 	/// </summary>
 	void startPanHandler(object sender, System.EventArgs e){
 		fixingPosition = false;
+		CancelInvoke("CheckBound");
 	}
 
 	void endPanHandler(object sender, System.EventArgs e){

@@ -99,6 +99,10 @@ namespace UnityEngine
 			Player.invokes.Add(new Player.Invocation { target = this, method = methodName, due = Player.now + time });
 		}
 
+		public void CancelInvoke(string methodName) {
+			Player.invokes.RemoveAll(invocation => invocation.target == this && invocation.method == methodName);
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			Coroutine coroutine = new Coroutine { owner = this, routine = routine };
 			if (coroutine.Step()) {
