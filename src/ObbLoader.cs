@@ -66,7 +66,7 @@ public class ObbLoader : MonoBehaviour
 			log("waiting mainPath "+mainPath);
 		}while(mainPath==null);
 
-		// Only the first coroutine to get here does the copying; the others end.
+		// The copying runs only once.
 		if(!downloadStarted){
 			downloadStarted=true;
 			string uri = "file://" + mainPath;
