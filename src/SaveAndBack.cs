@@ -41,10 +41,10 @@ public class SaveAndBack : MonoBehaviour {
 		if(GetComponent<AudioSource>()!=null)GetComponent<AudioSource>().Play();
 		GetComponent<ParticleSystem>().Play();		
 		//---
-		GameObject matrix = GameObject.FindGameObjectWithTag("WorkArea");
+		GameObject workArea = GameObject.FindGameObjectWithTag("WorkArea");
 		// The work area is detached while saving so that only the stickers are children of Book
 		// and get written out; it is reattached afterwards.
-		matrix.transform.parent = null;
+		workArea.transform.parent = null;
 		for (int i=0;i<(Book.transform.childCount);i++)
 		{	
 			// Keys run object0, object1, ... in child order, and "objects" lists them in that same
@@ -68,7 +68,7 @@ public class SaveAndBack : MonoBehaviour {
 		    myJson[objName].Add("image",((Book.transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().sprite.texture).name));
 		}
 		SaveJSONtoFile(myJson);
-		matrix.transform.parent = Book.transform;//(se ritornassimo subito alla home in teoria non serve)
+		workArea.transform.parent = Book.transform;//(se ritornassimo subito alla home in teoria non serve)
 		// An empty newScene keeps the NxtScene set in the inspector.
 		if(newScene != string.Empty)
 		{
