@@ -34,10 +34,10 @@ public class ReloadPage : MonoBehaviour {
                 // "objects" lists keys. Each key maps to folder, image, and posX/Y/Z, rotX/Y/Z
                 // (Euler degrees) and scaleX/Y/Z.
                 for (int i = 0; i < myData["objects"].Count; i++) {
-                    string path = (string)myData["objects"][i];
+                    string path = myData["objects"][i];
                     GameObject spawn = (GameObject)Instantiate(toSpawnPrefab, Vector3.zero, Quaternion.identity);
                     Sprite preloadedS = Resources.Load<Sprite>("StoryCreator/" + (string)myData[path]["folder"] + "/Stickers/" + (string)myData[path]["image"]);
-                    spawn.GetComponent<DataFolder>().folder = (string)myData[path]["folder"];
+                    spawn.GetComponent<DataFolder>().folder = myData[path]["folder"];
                     spawn.GetComponent<SpriteRenderer>().sprite = preloadedS;
                     // The collider covers the full sprite bounds (extents times 2). A missing
                     // sprite makes this throw.
